@@ -11,9 +11,9 @@ namespace MSL240Calc.MSL240Calc
     static class LoadData
     {
         /// <summary>
-        /// The Russian catalogue is used for every UI culture except en-US. Parsing uses the
-        /// thread's CurrentCulture, which Main leaves unchanged, so decimal attributes such as
-        /// Resistance need that culture's separator.
+        /// The Russian catalogue is used for every UI culture except en-US. Decimal attributes
+        /// such as Resistance are parsed with the invariant culture, so they take a decimal point
+        /// whatever the thread's CurrentCulture.
         /// </summary>
         public static void LoadBslDevices(out Dictionary<string, DeviceData> bslDevices)
         {
@@ -50,7 +50,7 @@ namespace MSL240Calc.MSL240Calc
                     var curr = int.Parse(node.Attributes["Current"].Value);
                     var currAlarm = int.Parse(node.Attributes["AlarmedCurrent"].Value);
                     var cap = int.Parse(node.Attributes["Capacitance"].Value);
-                    var res = float.Parse(node.Attributes["Resistance"].Value);
+                    var res = float.Parse(node.Attributes["Resistance"].Value, CultureInfo.InvariantCulture);
                     var addrUse = node.Attributes["AddressUse"] == null ? 1 : int.Parse(node.Attributes["AddressUse"].Value);
                     bool? alarmLimit = node.Attributes["AlarmLimited"] == null ? (bool?)null : bool.Parse(node.Attributes["AlarmLimited"].Value);
                     bslDevices.Add(name, new DeviceData(name, curr, currAlarm, cap, res, addrUse, (bool?)alarmLimit));
@@ -102,8 +102,8 @@ namespace MSL240Calc.MSL240Calc
                     foreach (XmlNode child in children)
                     {
                         var param = child.Attributes["Param"].Value;
-                        var res = double.Parse(child.Attributes["Res"].Value);
-                        var cap = double.Parse(child.Attributes["Cap"].Value);
+                        var res = double.Parse(child.Attributes["Res"].Value, CultureInfo.InvariantCulture);
+                        var cap = double.Parse(child.Attributes["Cap"].Value, CultureInfo.InvariantCulture);
                         localParameters.Add(param, new WireParameters(res, cap));
                     }
 
