@@ -260,7 +260,8 @@ namespace MSL240Calc
 			private void AddButtonClick(object sender, RoutedEventArgs e)
 			{
 				string selectedDevice = DevicesComboBox.SelectedValue.ToString();
-				int quantity = int.Parse(QuantityTextBox.Text);
+				if(!int.TryParse(QuantityTextBox.Text, out int quantity) || quantity < 1)
+					return;
 
 				if(IsDeviceActivatedCheckBox.IsChecked == null)
 					return;
@@ -330,7 +331,8 @@ namespace MSL240Calc
 					return;
 
 				string selectedDevice = DevicesComboBox.SelectedValue.ToString();
-				int quantity = int.Parse(QuantityTextBox.Text);
+				if(!int.TryParse(QuantityTextBox.Text, out int quantity) || quantity < 1)
+					return;
 				if(IsDeviceActivatedCheckBox.IsChecked == null)
 					return;
 				bool isDeviceActivated = IsDeviceActivatedCheckBox.IsChecked.Value;
@@ -490,10 +492,16 @@ namespace MSL240Calc
 
 					Panel = PanelData.LoadDataFromXML(doc.GetElementsByTagName("PanelData")[0]);
 
-					WireData.LoadDataFromXML(doc.GetElementsByTagName("Cable_parameters")[0], out string cableType, out string param);
+					XmlNode cableNode = doc.GetElementsByTagName("Cable_parameters")[0];
+					WireData.LoadDataFromXML(cableNode, out string cableType, out string param);
 					CableParamComboBox.SelectedIndex = 0;
 					CableTypeComboBox.SelectedItem = cableType;
 					CableParamComboBox.SelectedItem = param;
+					if(Cables[cableType].IsCableDataManual)
+					{
+						CableResistTextBlock.Text = cableNode.Attributes["Resistance"].Value;
+						CableCapacityTextBlock.Text = cableNode.Attributes["Capacitance"].Value;
+					}
 					_DevCollection.Clear();
 
 					foreach(XmlNode item in doc.GetElementsByTagName("Devices"))
@@ -502,7 +510,10 @@ namespace MSL240Calc
 						_DevCollection.Add(d);
 					}
 				}
-				catch { }
+				catch(Exception ex)
+				{
+					_ = MessageBox.Show(ex.Message);
+				}
 
 				_ = Calculate();
 			}
@@ -535,8 +546,6 @@ namespace MSL240Calc
 
 				SelectedWireParam.SetCapacitance(t.Text);
 
-				t.Text = SelectedWireParam.Capacitance.ToString();
-
 				_ = Calculate();
 			}
 
@@ -549,8 +558,6 @@ namespace MSL240Calc
 					return;
 
 				SelectedWireParam.SetResistance(t.Text);
-
-				t.Text = SelectedWireParam.Resistance.ToString();
 
 				_ = Calculate();
 			}

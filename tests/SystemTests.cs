@@ -42,6 +42,18 @@ namespace MSL240Calc.Tests
             Assert.Single(cables.Values, c => c.IsCableDataManual);
         }
 
+        // The system's en-US, which App.Main keeps when no argument matches, is not the cached instance.
+        [Fact]
+        public void CataloguesAreEnglishForAnyEnUsCultureInstance()
+        {
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
+            LoadData.LoadBslDevices(out Dictionary<string, DeviceData> devices);
+            LoadData.LoadBsiCables(out Dictionary<string, WireData> cables);
+
+            Assert.Contains("Detector", devices.Keys);
+            Assert.Contains("Other cable", cables.Keys);
+        }
+
         [Fact]
         public void RowsMergeOnlyByNameAndAlarmStateAndAlarmRowsDrawTheAlarmCurrent()
         {

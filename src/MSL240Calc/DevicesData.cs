@@ -46,7 +46,7 @@ namespace MSL240Calc.MSL240Calc
 
         public DeviceInGrid(DeviceData devData, int quantity, bool isAlarm)
             : base(devData.Name, devData.CurrentMa, devData.CurrentAlarmMa, devData.LoadCapacitance, 
-                                        devData.Resistance, devData.AddressUse, devData.AlarmLimited)
+                                        devData.Resistance, devData.AddressUse, devData.HasAlarmMode ? devData.AlarmLimited : (bool?)null)
         {
             Quantity = quantity;
             IsAlarm = isAlarm;

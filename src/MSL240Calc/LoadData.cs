@@ -22,7 +22,7 @@ namespace MSL240Calc.MSL240Calc
             // Create xml Document
             XmlDocument doc = new XmlDocument();
 
-            StringReader xmlDevices = Thread.CurrentThread.CurrentUICulture != CultureInfo.GetCultureInfo("en-US") ?
+            StringReader xmlDevices = !Thread.CurrentThread.CurrentUICulture.Equals(CultureInfo.GetCultureInfo("en-US")) ?
                                 new StringReader(Properties.Resources.BslDevices) : new StringReader(Properties.Resources.BslDevicesEN);
 
             if (xmlDevices == null)
@@ -73,7 +73,7 @@ namespace MSL240Calc.MSL240Calc
 
             XmlDocument doc = new XmlDocument();
 
-            StringReader xmlCables = Thread.CurrentThread.CurrentUICulture != CultureInfo.GetCultureInfo("en-US") ?
+            StringReader xmlCables = !Thread.CurrentThread.CurrentUICulture.Equals(CultureInfo.GetCultureInfo("en-US")) ?
                                 new StringReader(Properties.Resources.Cables) : new StringReader(Properties.Resources.CablesEN); ;
 
             if (xmlCables == null)
