@@ -12,10 +12,10 @@ namespace MSL240Calc.Tests
 {
     public class SystemTests
     {
-        // As App.Main sets it: "ru" without arguments, "en-US" for -en.
+        // A fresh instance, as the system's own culture is when App.Main keeps it; not the cached one App.Main sets.
         private static Dictionary<string, DeviceData> LoadDevicesIn(string uiCulture)
         {
-            Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(uiCulture);
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(uiCulture);
             LoadData.LoadBslDevices(out Dictionary<string, DeviceData> devices);
             return devices;
         }
@@ -40,18 +40,6 @@ namespace MSL240Calc.Tests
             WireParameters standard = cables[cable].GetWireParameter("0.4");
             Assert.Equal((38.0, 250.0), (standard.Resistance, standard.Capacitance));
             Assert.Single(cables.Values, c => c.IsCableDataManual);
-        }
-
-        // The system's en-US, which App.Main keeps when no argument matches, is not the cached instance.
-        [Fact]
-        public void CataloguesAreEnglishForAnyEnUsCultureInstance()
-        {
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
-            LoadData.LoadBslDevices(out Dictionary<string, DeviceData> devices);
-            LoadData.LoadBsiCables(out Dictionary<string, WireData> cables);
-
-            Assert.Contains("Detector", devices.Keys);
-            Assert.Contains("Other cable", cables.Keys);
         }
 
         [Fact]
