@@ -233,7 +233,7 @@ namespace MSL240Calc
 			internal Button DevicePlusButton;
 			internal Button DeviceMinusButton;
 			internal CheckBox IsDeviceActivatedCheckBox;
-			internal Grid SystemSavaLoadButtons;
+			internal Grid SystemSaveLoadButtons;
 			internal Button SaveSystemButton;
 			internal Button LoadSystemButton;
 			internal Button ClearSystemButton;
@@ -632,7 +632,7 @@ namespace MSL240Calc
 					RemoveButton.Click += new System.Windows.RoutedEventHandler(this.RemoveButtonClick);
 					return;
 				case 13:
-					this.SystemSavaLoadButtons = ((System.Windows.Controls.Grid)(target));
+					this.SystemSaveLoadButtons = ((System.Windows.Controls.Grid)(target));
 					return;
 				case 14:
 					this.SaveSystemButton = ((System.Windows.Controls.Button)(target));

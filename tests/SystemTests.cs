@@ -55,8 +55,8 @@ namespace MSL240Calc.Tests
             Assert.True(row.RemoveDevices(new DeviceInGrid(detector, 1, false)));
             Assert.Equal(4, row.Quantity);
 
-            Assert.Equal(4 * 300, row.GetTotalAbsorbedurrent());
-            Assert.Equal(4 * 10000, new DeviceInGrid(detector, 4, true).GetTotalAbsorbedurrent());
+            Assert.Equal(4 * 300, row.GetTotalAbsorbedCurrent());
+            Assert.Equal(4 * 10000, new DeviceInGrid(detector, 4, true).GetTotalAbsorbedCurrent());
         }
 
         [Theory]

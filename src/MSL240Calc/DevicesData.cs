@@ -63,7 +63,7 @@ namespace MSL240Calc.MSL240Calc
             set 
             { 
                 _Quantity = value;
-                OnPropertChanged("Quantity");
+                OnPropertyChanged("Quantity");
             }
         }
 
@@ -83,7 +83,7 @@ namespace MSL240Calc.MSL240Calc
         /// give 10 mA normally or 75 mA in alarm. The arithmetic is int, and unchecked overflow
         /// wraps.
         /// </summary>
-        public int GetTotalAbsorbedurrent()
+        public int GetTotalAbsorbedCurrent()
         {
             if(IsAlarm)
                 return CurrentAlarmMa * Quantity;
@@ -127,7 +127,7 @@ namespace MSL240Calc.MSL240Calc
             return new DeviceInGrid(bslDevices[name], quantity, isAlarm);
         }
 
-        protected void OnPropertChanged(string name)
+        protected void OnPropertyChanged(string name)
         {
             if (PropertyChanged != null)
                 PropertyChanged(this, new PropertyChangedEventArgs(name));

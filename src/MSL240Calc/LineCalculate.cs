@@ -56,7 +56,7 @@ namespace MSL240Calc.MSL240Calc
             // NaN.
             foreach (var dev in devices)
             {
-                totalCur += dev.GetTotalAbsorbedurrent();
+                totalCur += dev.GetTotalAbsorbedCurrent();
                 totalCap += dev.GetTotalLoadCapacitance();
                 totalZ += dev.GetTotalIsolatorResistance();
             }
