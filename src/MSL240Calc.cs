@@ -242,8 +242,8 @@ namespace MSL240Calc
 			internal Label CableParameterLabel;
 			internal ComboBox CableTypeComboBox;
 			internal ComboBox CableParamComboBox;
-			internal TextBox CableResistTextBlock;
-			internal TextBox CableCapacityTextBlock;
+			internal TextBox CableResistTextBox;
+			internal TextBox CableCapacityTextBox;
 			internal ListView DevicesList;
 			internal GridViewColumn DeviceNameColumn;
 			internal GridViewColumn DeviceNumColumn;
@@ -412,8 +412,8 @@ namespace MSL240Calc
 				if(CableParamComboBox.SelectedItem == null || CableTypeComboBox.SelectedItem == null)
 					return;
 
-				CableResistTextBlock.Text = string.Empty;
-				CableCapacityTextBlock.Text = string.Empty;
+				CableResistTextBox.Text = string.Empty;
+				CableCapacityTextBox.Text = string.Empty;
 
 				SelectedWireParam = null;
 
@@ -425,11 +425,11 @@ namespace MSL240Calc
 				if(param == null)
 					return;
 
-				CableResistTextBlock.Text = param.Resistance.ToString();
-				CableCapacityTextBlock.Text = param.Capacitance.ToString();
+				CableResistTextBox.Text = param.Resistance.ToString();
+				CableCapacityTextBox.Text = param.Capacitance.ToString();
 
-				CableCapacityTextBlock.IsReadOnly = !cable.IsCableDataManual;
-				CableResistTextBlock.IsReadOnly = !cable.IsCableDataManual;
+				CableCapacityTextBox.IsReadOnly = !cable.IsCableDataManual;
+				CableResistTextBox.IsReadOnly = !cable.IsCableDataManual;
 
 				SelectedWireParam = param;
 				_ = Calculate();
@@ -499,8 +499,8 @@ namespace MSL240Calc
 					CableParamComboBox.SelectedItem = param;
 					if(Cables[cableType].IsCableDataManual)
 					{
-						CableResistTextBlock.Text = cableNode.Attributes["Resistance"].Value;
-						CableCapacityTextBlock.Text = cableNode.Attributes["Capacitance"].Value;
+						CableResistTextBox.Text = cableNode.Attributes["Resistance"].Value;
+						CableCapacityTextBox.Text = cableNode.Attributes["Capacitance"].Value;
 					}
 					_DevCollection.Clear();
 
@@ -536,7 +536,7 @@ namespace MSL240Calc
 				IsDeviceActivatedCheckBox.IsChecked = device.AlarmLimited;
 			}
 
-			private void CableCapacityTextBlock_TextChanged(object sender, TextChangedEventArgs e)
+			private void CableCapacityTextBox_TextChanged(object sender, TextChangedEventArgs e)
 			{
 				if(!(sender is TextBox t) || SelectedWireParam == null)
 					return;
@@ -549,7 +549,7 @@ namespace MSL240Calc
 				_ = Calculate();
 			}
 
-			private void CableResistTextBlock_TextChanged(object sender, TextChangedEventArgs e)
+			private void CableResistTextBox_TextChanged(object sender, TextChangedEventArgs e)
 			{
 				if(!(sender is TextBox t) || SelectedWireParam == null)
 					return;
@@ -664,12 +664,12 @@ namespace MSL240Calc
 					this.CableParamComboBox.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.CableParamComboBoxSelectionChanged);
 					return;
 				case 22:
-					this.CableResistTextBlock = ((System.Windows.Controls.TextBox)(target));
-					this.CableResistTextBlock.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.CableResistTextBlock_TextChanged);
+					this.CableResistTextBox = ((System.Windows.Controls.TextBox)(target));
+					this.CableResistTextBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.CableResistTextBox_TextChanged);
 					return;
 				case 23:
-					this.CableCapacityTextBlock = ((System.Windows.Controls.TextBox)(target));
-					this.CableCapacityTextBlock.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.CableCapacityTextBlock_TextChanged);
+					this.CableCapacityTextBox = ((System.Windows.Controls.TextBox)(target));
+					this.CableCapacityTextBox.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.CableCapacityTextBox_TextChanged);
 					return;
 				case 24:
 					this.DevicesList = ((System.Windows.Controls.ListView)(target));
