@@ -397,13 +397,11 @@ namespace MSL240Calc
 
 				if(total > Panel.MaxCurrentMa * 1000)
 				{
-					var mySolidColorBrush = new SolidColorBrush(Color.FromArgb(110, 255, 0, 0));
-					TotalCurrentTextBlock.Background = mySolidColorBrush;
+					TotalCurrentTextBlock.Background = new SolidColorBrush(Color.FromArgb(110, 255, 0, 0));
 					return;
 				}
 
-				var mySolidColorBrush2 = new SolidColorBrush(Color.FromArgb(0, 255, 255, 255));
-				TotalCurrentTextBlock.Background = mySolidColorBrush2;
+				TotalCurrentTextBlock.Background = new SolidColorBrush(Color.FromArgb(0, 255, 255, 255));
 			}
 
 

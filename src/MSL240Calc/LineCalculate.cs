@@ -44,7 +44,7 @@ namespace MSL240Calc.MSL240Calc
             result.WriteParam(ParamNames.LengthMaxDueToRC, lengthMaxTwoLoops_RC);
 
             //рабочее напряжение в линии
-            double u0 = panel.Voltage * 1.0;
+            double u0 = panel.Voltage;
 
             //пируем устройства
             double totalCur = 0;   //ток
@@ -63,7 +63,7 @@ namespace MSL240Calc.MSL240Calc
 
             result.WriteParam(ParamNames.CurrentTotal, totalCur);
             result.WriteParam(ParamNames.CapacitanceLoad, totalCap);
-            result.WriteParam(ParamNames.ImpendanceTotalDeviceIsolators, totalZ + 0);
+            result.WriteParam(ParamNames.ImpendanceTotalDeviceIsolators, totalZ);
 
             //длительность минимального уровня в однократном не инвертированном кодовом элементе
             double dtbitmin = 2.2f * MinPeriod;

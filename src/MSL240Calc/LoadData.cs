@@ -53,7 +53,7 @@ namespace MSL240Calc.MSL240Calc
                     var res = float.Parse(node.Attributes["Resistance"].Value, CultureInfo.InvariantCulture);
                     var addrUse = node.Attributes["AddressUse"] == null ? 1 : int.Parse(node.Attributes["AddressUse"].Value);
                     bool? alarmLimit = node.Attributes["AlarmLimited"] == null ? (bool?)null : bool.Parse(node.Attributes["AlarmLimited"].Value);
-                    bslDevices.Add(name, new DeviceData(name, curr, currAlarm, cap, res, addrUse, (bool?)alarmLimit));
+                    bslDevices.Add(name, new DeviceData(name, curr, currAlarm, cap, res, addrUse, alarmLimit));
                 }
             }
             catch (Exception e)
@@ -74,7 +74,7 @@ namespace MSL240Calc.MSL240Calc
             XmlDocument doc = new XmlDocument();
 
             StringReader xmlCables = !Thread.CurrentThread.CurrentUICulture.Equals(CultureInfo.GetCultureInfo("en-US")) ?
-                                new StringReader(Properties.Resources.Cables) : new StringReader(Properties.Resources.CablesEN); ;
+                                new StringReader(Properties.Resources.Cables) : new StringReader(Properties.Resources.CablesEN);
 
             if (xmlCables == null)
                 throw (new ApplicationException("Ошибка во время загрузки параметров кабелей"));
@@ -91,7 +91,6 @@ namespace MSL240Calc.MSL240Calc
             // Load all
             try
             {
-                int counter = 0;
                 foreach (XmlNode node in list)
                 {
                     var name = node.Attributes["Name"].Value;
@@ -108,7 +107,6 @@ namespace MSL240Calc.MSL240Calc
                     }
 
                     cables.Add(name, new WireData(name, paramName, localParameters));
-                    counter++;
                 }
             }
             catch (Exception e)
