@@ -127,7 +127,7 @@ namespace MSL240Calc
 
 				CableTypeComboBox.SelectedIndex = 0;
 
-				Panel = new PanelData("default", 300, 300, 36, 10, 300, true, 35, 7, 240);
+				Panel = new PanelData("default", 300, 300, 36, 10, 300, true, 35, 7, ConstLoopCalc.MAX_DEVICES_ON_LOOP);
 				CalcResult = new CalculateResult();
 				LoadResults(CalcResult);
 			}

@@ -32,7 +32,7 @@ namespace MSL240Calc.MSL240Calc
             result.WriteParam(ParamNames.VoltageMaxDropAnswWindow, AnswWinMaxVoltDrop);
 
             //максимально допустимое время задержки на формирование импульса
-            double tRC = MinPeriod * 0.10f;
+            double tRC = MinPeriod * ConstLoopCalc.MAX_TOL_TAU_IN_BIT;
             result.WriteParam(ParamNames.MaxDelayRC, tRC);
 
             //цепная постоянная на 1 км кабеля
@@ -66,11 +66,11 @@ namespace MSL240Calc.MSL240Calc
             result.WriteParam(ParamNames.ImpendanceTotalDeviceIsolators, totalZ);
 
             //длительность минимального уровня в однократном не инвертированном кодовом элементе
-            double dtbitmin = 2.2f * MinPeriod;
+            double dtbitmin = ConstLoopCalc.BIT_WIDE_TO_BIT_SHORT_RATIO * MinPeriod;
             result.WriteParam(ParamNames.BitWide, dtbitmin);
 
             //длительность минимального уровня в 37 логических битах кода запроса для регулировки НЧ выхода ("тяжелый случай")
-            double dtnetmin = dtbitmin * 37;
+            double dtnetmin = dtbitmin * ConstLoopCalc.FRAME_BITS;
             result.WriteParam(ParamNames.TotalLowTime, dtnetmin);
 
             //падение напряжения на емкости нагрузки устройства при регулировании НЧ выхода одного устройства
